@@ -1,0 +1,53 @@
+using LiveCharts.Wpf;
+using System.Collections.Generic;
+using System.Windows.Controls;
+using System.ComponentModel;
+using System.Windows.Controls.Primitives;
+using System.Windows;
+using System.Windows.Documents;
+using System.Windows.Ink;
+using System.Windows.Media.Effects;
+using System.Windows.Media.Animation;
+using System.Windows.Media.TextFormatting;
+using System.Windows.Media.Media3D;
+
+namespace SpeedMonitorClient.View
+{
+	public partial class DataToolTip : UserControl, IChartLegend, INotifyPropertyChanged
+	{
+		private List<SeriesViewModel> _series;
+
+		public DataToolTip()
+		{
+			InitializeComponent();
+			// The control binds to itself, so the "{Binding Series}" in its XAML resolves against
+			// this class.
+			DataContext = this;
+		}
+
+		public List<SeriesViewModel> Series
+		{
+			get
+			{
+				return _series;
+			}
+			set
+			{
+				// Only replacing the list raises a change. Adding or removing items in place
+				// updates no binding.
+				_series = value;
+				OnPropertyChanged("Series");
+			}
+		}
+
+		public event PropertyChangedEventHandler PropertyChanged;
+
+		protected virtual void OnPropertyChanged(string propertyName = null)
+		{
+			if (this.PropertyChanged != null)
+			{
+				this.PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
+			}
+		}
+	}
+}
