@@ -1,6 +1,6 @@
 using CommonServiceLocator;
-using Hardcodet.Wpf.TaskbarNotification;
-using Lenovo.Ads.Sdk.Listener;
+using H.NotifyIcon;
+using H.NotifyIcon.Core;
 using NetPowAnalysisUnite;
 using SpeedMonitor.Util;
 using SpeedMonitorClient.Ads;
@@ -136,6 +136,7 @@ namespace SpeedMonitorClient
 			Taskbar.PopupActivation = PopupActivationMode.All;
 			Taskbar.DoubleClickCommand = Locator.TaskbarIcon.ShowWindowCommand;
 			Taskbar.LeftClickCommand = Locator.TaskbarIcon.ShowWindowCommand;
+			Taskbar.ForceCreate(false);
 		}
 
 		private void CurrentDomain_UnhandledException(object sender, UnhandledExceptionEventArgs e)

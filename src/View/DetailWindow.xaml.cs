@@ -1,0 +1,12 @@
+using System.Windows;
+
+namespace SpeedMonitorClient.View
+{
+	public partial class DetailWindow : Window
+	{
+		public DetailWindow()
+		{
+			InitializeComponent();
+		}
+	}
+}
