@@ -28,11 +28,11 @@ namespace SpeedMonitorClient
 	{
 		public bool IsDebug;
 
-		public static readonly DataServicesPlatform NetPowPackageChanne = DataServicesPlatform.Panda;
+		public static readonly DataServicesPlatform NetPowPackageChannel = DataServicesPlatform.Panda;
 
-		public static readonly Version PackageVesion = Assembly.GetExecutingAssembly().GetName().Version;
+		public static readonly Version PackageVersion = Assembly.GetExecutingAssembly().GetName().Version;
 
-		private long UPdateTime;
+		private long UpdateTime;
 
 		public static DateTime FirstInstallTime;
 
@@ -61,19 +61,19 @@ namespace SpeedMonitorClient
 			DirectoryInfo directoryInfo = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
 			// The install folder's last write time, as Unix milliseconds, is sent with the launch
 			// report.
-			UPdateTime = new DateTimeOffset(directoryInfo.LastWriteTime).ToUnixTimeMilliseconds();
-			Properties.Settings @default = SpeedMonitorClient.Properties.Settings.Default;
+			UpdateTime = new DateTimeOffset(directoryInfo.LastWriteTime).ToUnixTimeMilliseconds();
+			Properties.Settings settings = SpeedMonitorClient.Properties.Settings.Default;
 			// The time is stored only on first run, so FirstInstallTime stays fixed on later
 			// launches.
-			if (string.IsNullOrEmpty(@default["FirstInstallTime"]?.ToString()))
+			if (string.IsNullOrEmpty(settings["FirstInstallTime"]?.ToString()))
 			{
-				@default["FirstInstallTime"] = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
-				@default.Save();
+				settings["FirstInstallTime"] = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+				settings.Save();
 			}
 			// This is parsed with the current culture, so the stored "yyyy-MM-dd HH:mm:ss" text
 			// must stay readable by Convert.ToDateTime.
-			FirstInstallTime = Convert.ToDateTime(@default["FirstInstallTime"]);
-			NetPowAnalysisManager.ReportAppLaunch("YOUR_ANALYTICS_APP_ID", PackageVesion.ToString(3), NetPowPackageChanne, FirstInstallTime.GetHashCode(), UPdateTime, "VideoPlay", false, true);
+			FirstInstallTime = Convert.ToDateTime(settings["FirstInstallTime"]);
+			NetPowAnalysisManager.ReportAppLaunch("YOUR_ANALYTICS_APP_ID", PackageVersion.ToString(3), NetPowPackageChannel, FirstInstallTime.GetHashCode(), UpdateTime, "VideoPlay", false, true);
 			_ = Current.Resources.MergedDictionaries;
 			// These handlers are attached after the launch report, so exceptions thrown before
 			// this point are not reported through them.
@@ -119,18 +119,18 @@ namespace SpeedMonitorClient
 			Taskbar = new TaskbarIcon();
 			Taskbar.ToolTipText = LanguageHelper.GetValue("WindowTitle");
 			ContextMenu contextMenu = new ContextMenu();
-			MenuItem newItem = new MenuItem
+			MenuItem showWindowItem = new MenuItem
 			{
 				Header = LanguageHelper.GetValue("ShowWindow"),
 				Command = Locator.TaskbarIcon.ShowWindowCommand
 			};
-			contextMenu.Items.Add(newItem);
-			MenuItem newItem2 = new MenuItem
+			contextMenu.Items.Add(showWindowItem);
+			MenuItem exitItem = new MenuItem
 			{
 				Header = LanguageHelper.GetValue("ExitApplication"),
 				Command = Locator.TaskbarIcon.ExitApplicationCommand
 			};
-			contextMenu.Items.Add(newItem2);
+			contextMenu.Items.Add(exitItem);
 			Taskbar.ContextMenu = contextMenu;
 			Taskbar.IconSource = BitmapFrame.Create(new Uri("pack://application:,,,/speed.ico"));
 			Taskbar.PopupActivation = PopupActivationMode.All;
