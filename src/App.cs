@@ -65,14 +65,14 @@ namespace SpeedMonitorClient
 			Properties.Settings settings = SpeedMonitorClient.Properties.Settings.Default;
 			// The time is stored only on first run, so FirstInstallTime stays fixed on later
 			// launches.
-			if (string.IsNullOrEmpty(settings["FirstInstallTime"]?.ToString()))
+			if (string.IsNullOrEmpty(settings.FirstInstallTime))
 			{
-				settings["FirstInstallTime"] = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+				settings.FirstInstallTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
 				settings.Save();
 			}
 			// This is parsed with the current culture, so the stored "yyyy-MM-dd HH:mm:ss" text
 			// must stay readable by Convert.ToDateTime.
-			FirstInstallTime = Convert.ToDateTime(settings["FirstInstallTime"]);
+			FirstInstallTime = Convert.ToDateTime(settings.FirstInstallTime);
 			NetPowAnalysisManager.ReportAppLaunch("YOUR_ANALYTICS_APP_ID", PackageVersion.ToString(3), NetPowPackageChannel, FirstInstallTime.GetHashCode(), UpdateTime, "VideoPlay", false, true);
 			_ = Current.Resources.MergedDictionaries;
 			// These handlers are attached after the launch report, so exceptions thrown before
