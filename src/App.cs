@@ -74,7 +74,6 @@ namespace SpeedMonitorClient
 			// must stay readable by Convert.ToDateTime.
 			FirstInstallTime = Convert.ToDateTime(settings.FirstInstallTime);
 			NetPowAnalysisManager.ReportAppLaunch("YOUR_ANALYTICS_APP_ID", PackageVersion.ToString(3), NetPowPackageChannel, FirstInstallTime.GetHashCode(), UpdateTime, "VideoPlay", false, true);
-			_ = Current.Resources.MergedDictionaries;
 			// These handlers are attached after the launch report, so exceptions thrown before
 			// this point are not reported through them.
 			base.DispatcherUnhandledException += App_DispatcherUnhandledException;
@@ -155,7 +154,7 @@ namespace SpeedMonitorClient
 			{
 				stringBuilder.Append(e.ExceptionObject);
 			}
-			Exception exceptionToReport = new Exception();
+			Exception exceptionToReport;
 			// A thrown object that is not an Exception is wrapped in one, so ReportException
 			// always receives an Exception.
 			if (e.ExceptionObject is Exception ex)

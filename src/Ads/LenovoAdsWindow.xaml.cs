@@ -61,7 +61,7 @@ namespace SpeedMonitorClient.Ads
                     adsBox.Child = adsContainer;
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 this.Close();
             }
