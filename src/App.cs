@@ -1,4 +1,3 @@
-using CommonServiceLocator;
 using H.NotifyIcon;
 using H.NotifyIcon.Core;
 using NetPowAnalysisUnite;
@@ -9,10 +8,7 @@ using SpeedMonitorClient.View;
 using SpeedMonitorClient.ViewModel;
 using System;
 using System.IO;
-using System.Net.Http;
-using System.Net.NetworkInformation;
 using System.Reflection;
-using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Text;
 using System.Threading;

@@ -3,7 +3,6 @@ using Netpower.LenovoAdsWPF;
 using System;
 using System.Linq;
 using System.Windows;
-using System.Windows.Controls;
 
 namespace SpeedMonitorClient.Ads
 {

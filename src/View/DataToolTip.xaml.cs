@@ -2,14 +2,6 @@ using LiveCharts.Wpf;
 using System.Collections.Generic;
 using System.Windows.Controls;
 using System.ComponentModel;
-using System.Windows.Controls.Primitives;
-using System.Windows;
-using System.Windows.Documents;
-using System.Windows.Ink;
-using System.Windows.Media.Effects;
-using System.Windows.Media.Animation;
-using System.Windows.Media.TextFormatting;
-using System.Windows.Media.Media3D;
 
 namespace SpeedMonitorClient.View
 {
