@@ -17,14 +17,14 @@ namespace SpeedMonitorClient.View
 			(Application.Current.MainWindow as MainWindow).Refresh();
 		}
 
-		private void Button_Click(object sender, RoutedEventArgs e)
+		private void LinkButton_Click(object sender, RoutedEventArgs e)
 		{
 			Button button = sender as Button;
 			// The link is Tag followed by Content, so Tag holds the prefix and Content the rest.
 			Process.Start(string.Format("{0}{1}", button.Tag, button.Content));
 		}
 
-		private void Button_Click1(object sender, RoutedEventArgs e)
+		private void LocalizedLinkButton_Click(object sender, RoutedEventArgs e)
 		{
 			Button button = sender as Button;
 			string text = string.Format("{0}{1}", button.Tag, button.Content);
