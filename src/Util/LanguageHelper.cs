@@ -6,14 +6,14 @@ namespace SpeedMonitor.Util
 {
 	public static class LanguageHelper
 	{
-		public static string Getlanguage { get; private set; }
+		public static string Language { get; private set; }
 
 		public static void LoadLanguage()
 		{
-			Getlanguage = CultureInfo.CurrentCulture.Name == "zh-CN" ? "zh-CN" : "en-US";
+			Language = CultureInfo.CurrentCulture.Name == "zh-CN" ? "zh-CN" : "en-US";
 			Application.Current.Resources.MergedDictionaries.Add(new ResourceDictionary
 			{
-				Source = new Uri(string.Format("pack://application:,,,/Language/{0}.xaml", Getlanguage))
+				Source = new Uri(string.Format("pack://application:,,,/Language/{0}.xaml", Language))
 			});
 		}
 

@@ -29,7 +29,7 @@ namespace SpeedMonitorClient.View
 			Button button = sender as Button;
 			string text = string.Format("{0}{1}", button.Tag, button.Content);
 			// For any language other than zh-cn, every "_cn" in the joined text becomes "_en".
-			if (LanguageHelper.Getlanguage.ToLower() != "zh-cn")
+			if (LanguageHelper.Language.ToLower() != "zh-cn")
 			{
 				text = text.Replace("_cn", "_en");
 			}
